@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
 
-// The engine's part for one small level: builds its objects, then runs the scripts a frame at a time,
-// moves the bodies and sends the contacts.
+// The engine's part for one small level: builds it, then runs it a frame at a time.
 public class Level
 {
     public readonly GameObject Player, Camera, Horizontal, Vertical, Velocity, Fan;

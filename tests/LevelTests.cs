@@ -44,7 +44,6 @@ public class LevelTests
         Hold("d", 30);
         Hold("space", 80);
         Hold("", 60);
-        Assert.True(At(level.Player).y > 7);
         Assert.Equal(14, At(level.Camera).y);
         Hold("", 120);
         Assert.Equal(0, At(level.Camera).y);

@@ -1,5 +1,4 @@
-// A stand-in for the Unity engine, not Unity itself: only the members that src/Assets/Scripts
-// and the example level call, so that the scripts build and run outside the engine.
+// A plain stand-in for the Unity engine, not Unity itself: only the members the scripts and the example level call.
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -63,7 +62,6 @@ public class GameObject
         return component;
     }
 
-    // Calls the method of that name, public or private, on each component that has one.
     public void SendMessage(string methodName, object value = null)
     {
         foreach (Component component in components)
@@ -101,7 +99,7 @@ public enum KeyCode { Space }
 public static class Input
 {
     private static HashSet<string> held = new();
-    private static HashSet<string> heldBefore = new HashSet<string>();
+    private static HashSet<string> heldBefore = new();
 
     // The keys held in the next frame, by name ("space", "a").
     public static void SetKeys(IEnumerable<string> keys)
