@@ -71,7 +71,8 @@ public class Level
             }
             if (touches ? !touching.Add(platform) : !touching.Remove(platform)) continue;
             string message = touches ? "OnCollisionEnter2D" : "OnCollisionExit2D";
-            Player.SendMessage(message, new Collision2D { gameObject = platform });
+            Player.SendMessage(message, new Collision2D { gameObject = platform,
+                contacts = new[] { new ContactPoint2D { normal = new Vector2(0, 1) } } });
             platform.SendMessage(message, new Collision2D { gameObject = Player });
         }
         if (Overlap(Player, Fan)) Player.SendMessage("OnTriggerStay2D", Fan.GetComponent<Collider2D>());

@@ -33,6 +33,8 @@ public class LevelTests
         Hold("space", 100);
         Hold("", 1);
         Assert.Equal(10.5f, Speed.y, 0.01f);
+        level.Player.SendMessage("OnCollisionEnter2D",
+            new Collision2D { contacts = new[] { new ContactPoint2D { normal = new Vector2(1, 0) } } });
         Hold("space", 10);
         Hold("", 1);
         Assert.Equal(10.5f - 11 * 9.81f * 0.02f, Speed.y, 0.01f);

@@ -88,9 +88,12 @@ public class SpriteRenderer : Component { public bool isVisible; }
 
 public class Collider2D : Component { }
 
+public struct ContactPoint2D { public Vector2 normal; }
+
 public class Collision2D
 {
     public GameObject gameObject;
+    public ContactPoint2D[] contacts;
     public Transform transform => gameObject.transform;
 }
 

@@ -51,7 +51,8 @@ public class LeapLordMovement : MonoBehaviour
 
     void OnCollisionEnter2D(Collision2D collision)
     {
-        isOnPlatform = true;
+        if (collision.contacts[0].normal.y > 0.5f)
+            isOnPlatform = true;
     }
 
     void OnTriggerStay2D(Collider2D collision)
