@@ -87,9 +87,9 @@ public class LevelTests
         Hold("", 1);
         Assert.Equal(-7, At(level.Velocity).x);
         Hold("d", 200);
-        Vector3 velocity = At(level.Velocity), vertical = At(level.Vertical);
+        Vector3 velocityAt = At(level.Velocity), verticalAt = At(level.Vertical);
         Hold("a w", 5);
-        Assert.Equal(velocity.x, At(level.Velocity).x);
-        Assert.Equal(vertical.y, At(level.Vertical).y);
+        Assert.Equal(velocityAt.x, At(level.Velocity).x);
+        Assert.Equal(verticalAt.y, At(level.Vertical).y);
     }
 }
